@@ -16,6 +16,10 @@ public class EnemyMovement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        if (targetPlayer == null)
+        {
+            return;
+        }
         playerPosition = targetPlayer.transform.position;
         currentPosition = transform.position;
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, which runs only inside Unity: the members that src/ calls, and a
 // frame loop (Engine.Frame) that moves bodies, reports contacts, and calls Start and Update by name.
 // No physics response and no rendering.
+#pragma warning disable CS0660, CS0661
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,6 +102,11 @@ namespace UnityEngine
 
         // The frame loop removes it at the end of the frame.
         public static void Destroy(GameObject obj) => obj.destroyed = true;
+
+        // As in Unity, a destroyed object equals null once its frame ends.
+        public static bool operator ==(Object a, Object b) => Gone(a) && Gone(b) || ReferenceEquals(a, b);
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        private static bool Gone(Object obj) => obj is null or GameObject { transform: null };
     }
 
     public class GameObject : Object
@@ -201,6 +207,7 @@ namespace UnityEngine
                 }
                 Send(obj, "Update");
             }
+            Scene.FindAll(o => o.destroyed).ForEach(o => o.transform = null);
             Scene.RemoveAll(o => o.destroyed);
             Time.frameCount++;
         }

@@ -129,6 +129,8 @@ public class GameTests
         log = Play(1);
         Assert.Contains("Player1 has 0 hp.\nYou Have Died\n", log);
         Assert.Empty(All("Player1"));
+        // The bee chasing Player1 stops without an error.
+        Play(1);
     }
 
     [Fact]
